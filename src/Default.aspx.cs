@@ -8,7 +8,6 @@ using ReportExecution2005;
 using System.Web;
 using System.Web.Profile;
 using System.Web.UI;
-using AuxTools;
 using System.Web.Configuration;
 using System.Net;
 
