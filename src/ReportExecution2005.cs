@@ -25,7 +25,6 @@ namespace ReportExecution2005
             return (byte[])results[0];
         }
     }
-
     public class ParameterValue { public string Name, Value; }
     public class Warning { }
     public class ExecutionHeader : SoapHeader { public string ExecutionID; }

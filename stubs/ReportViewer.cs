@@ -1,4 +1,4 @@
-// Stand-in for Microsoft's ReportViewer web control, which no registry here serves: it shows the report path and parameters last refreshed.
+// Stand-in for Microsoft's ReportViewer web control, which no registry serves: shows the report last refreshed.
 using System.Collections.Generic;
 using System.Web.UI;
 
@@ -10,7 +10,6 @@ namespace Microsoft.Reporting.WebForms
         public ReportParameter(string name, string value) { text = name + "=" + value; }
         public override string ToString() { return text; }
     }
-
     public class ServerReport
     {
         public string ReportPath;
@@ -19,7 +18,6 @@ namespace Microsoft.Reporting.WebForms
         public void SetParameters(IEnumerable<ReportParameter> parameters) { this.parameters = string.Join(" ", parameters); }
         public void Refresh() { Shown = ReportPath + " " + parameters; }
     }
-
     public class ReportViewer : Control
     {
         public int ZoomPercent;

@@ -1,7 +1,7 @@
-"""Stand-in for SQL Server, which no registry here serves: sqlite3 behind the TDS that Mono's SqlClient speaks."""
+"""Stand-in for SQL Server, which no registry serves: sqlite3 behind the TDS that Mono's SqlClient speaks."""
 import io, re, socketserver, sqlite3, struct, sys
 
-database, procedures = sqlite3.connect(":memory:", isolation_level=None, check_same_thread=False), {}
+database, procedures = sqlite3.connect(":memory:", check_same_thread=False), {}
 for path in sys.argv[1:]:
     for batch in re.split(r"(?im)^GO\s*$", open(path).read()):
         procedure = re.match(r"\s*CREATE PROCEDURE (\w+).*?\bAS\b(.*)", batch, re.S | re.I)
@@ -12,8 +12,9 @@ for path in sys.argv[1:]:
 COLLATION, DONE = bytes.fromhex("0904d00034"), b"\xfd" + bytes(12)
 ANSWERS = {18: bytes.fromhex("0100060001ff02"), 16: bytes.fromhex("ad0a0001740000040000000000e308000705") + COLLATION + b"\0" + DONE}
 
-def utf16(value):
-    return str(value).encode("utf-16-le")
+def nvarchar(value):
+    data = str(value).encode("utf-16-le")
+    return b"\xff\xff" if value is None else struct.pack("<H", len(data)) + data
 
 def call(message):
     data = io.BytesIO(message)
@@ -22,8 +23,8 @@ def call(message):
     data.seek(read(4))
     procedure, flags, parameters = text(read(2)), read(2), {}
     while data.tell() < len(message):
-        key, status, kind = text(read(1))[1:], read(1), read(1)
-        if kind == 0x26:
+        key, status = text(read(1))[1:], read(1)
+        if read(1) == 0x26:
             size = data.read(2)[1]
             parameters[key] = int.from_bytes(data.read(size), "little", signed=True) if size else None
         else:
@@ -34,19 +35,21 @@ def call(message):
     for statement in procedures[procedure].split(";"):
         cursor = database.execute(statement, parameters)
         if cursor.description:
-            columns, rows = [column[0] for column in cursor.description], cursor.fetchall()
+            columns, rows = cursor.description, cursor.fetchall()
     if not rows:
         return DONE
-    nvarchar = lambda item: b"\xff\xff" if item is None else struct.pack("<H", len(utf16(item))) + utf16(item)
-    return (b"\x81" + struct.pack("<H", len(columns))
-            + b"".join(bytes(4) + b"\1\0\xe7\x40\x1f" + COLLATION + bytes([len(name)]) + utf16(name) for name in columns)
-            + b"".join(b"\xd1" + b"".join(map(nvarchar, row)) for row in rows) + DONE)
+    reply = b"\x81" + struct.pack("<H", len(columns))
+    for name, *details in columns:
+        reply += bytes(4) + b"\1\0\xe7\x40\x1f" + COLLATION + bytes([len(name)]) + name.encode("utf-16-le")
+    for row in rows:
+        reply += b"\xd1" + b"".join(map(nvarchar, row))
+    return reply + DONE
 
 class Connection(socketserver.StreamRequestHandler):
     def handle(self):
         message = b""
         while header := self.rfile.read(8):
-            message += self.rfile.read(struct.unpack(">H", header[2:4])[0] - 8)
+            message += self.rfile.read(int.from_bytes(header[2:4], "big") - 8)
             if header[1] & 1:
                 reply, message = ANSWERS.get(header[0]) or call(message), b""
                 for start in range(0, len(reply), 4088):
