@@ -112,7 +112,7 @@ public partial class _Default : System.Web.UI.Page
 
         // Create a report execution service object
         ReportExecutionService rsExec = new ReportExecutionService();
-        string reportServerUrl = "http://203.0.113.10/ReportServer";
+        string reportServerUrl = ConfigurationManager.AppSettings["ReportServerUrl"];
         rsExec.Url = reportServerUrl + "/ReportExecution2005.asmx";
         rsExec.Credentials = System.Net.CredentialCache.DefaultCredentials;
 
