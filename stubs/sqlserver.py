@@ -26,18 +26,14 @@ def call(message):
         key, status = text(read(1))[1:], read(1)
         if read(1) == 0x26:
             size = data.read(2)[1]
-            parameters[key] = int.from_bytes(data.read(size), "little", signed=True) if size else None
+            parameters[key] = int.from_bytes(data.read(size), "little", signed=True)
         else:
             collation, size = data.read(7), read(2)
-            parameters[key] = None if size == 0xFFFF else text(size // 2)
-    print(procedure, parameters, flush=True)
-    rows = []
+            parameters[key] = text(size // 2)
     for statement in procedures[procedure].split(";"):
         cursor = database.execute(statement, parameters)
         if cursor.description:
             columns, rows = cursor.description, cursor.fetchall()
-    if not rows:
-        return DONE
     reply = b"\x81" + struct.pack("<H", len(columns))
     for name, *details in columns:
         reply += bytes(4) + b"\1\0\xe7\x40\x1f" + COLLATION + bytes([len(name)]) + name.encode("utf-16-le")
@@ -52,9 +48,7 @@ class Connection(socketserver.StreamRequestHandler):
             message += self.rfile.read(int.from_bytes(header[2:4], "big") - 8)
             if header[1] & 1:
                 reply, message = ANSWERS.get(header[0]) or call(message), b""
-                for start in range(0, len(reply), 4088):
-                    chunk = reply[start:start + 4088]
-                    self.wfile.write(struct.pack(">BBH4x", 4, start + 4088 >= len(reply), len(chunk) + 8) + chunk)
+                self.wfile.write(struct.pack(">BBH4x", 4, 1, len(reply) + 8) + reply)
 
 socketserver.ThreadingTCPServer.allow_reuse_address = True
 socketserver.ThreadingTCPServer(("127.0.0.1", 1433), Connection).serve_forever()
