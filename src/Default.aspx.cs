@@ -83,6 +83,11 @@ public partial class _Default : System.Web.UI.Page
                     else
                         this.TaxInvoice.Visible = false;
                 }
+                else
+                {
+                    Response.StatusCode = 403;
+                    Response.End();
+                }
             }
         }
 

@@ -1,1 +1,1 @@
-INSERT INTO RemittanceAdvice (XML_UID, IsTaxInvoice) VALUES (1, 1), (2, 0)
+INSERT INTO RemittanceAdvice (XML_UID, IsTaxInvoice, EAN_Number) VALUES (1, 1, ''), (2, 0, ''), (3, 1, '6001')
