@@ -147,8 +147,9 @@ public partial class _Default : System.Web.UI.Page
 
         rsExec.SetExecutionParameters(parameters, "en-us");
 
-        results = rsExec.Render(formatName, deviceInfo, out extension, out encoding, out mimeType, out warnings, out streamIDs);
+        results = rsExec.Render(formatName, deviceInfo, out extension, out mimeType, out encoding, out warnings, out streamIDs);
 
+        Response.ContentType = mimeType;
         Response.AddHeader("content-disposition", "attachment; filename=pdf01." + extension);
         Response.OutputStream.Write(results, 0, results.Length);
         Response.End();

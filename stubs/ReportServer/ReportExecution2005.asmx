@@ -26,7 +26,7 @@ public class ReportExecutionService : WebService
     public byte[] Render(string Format, string DeviceInfo, out string Extension, out string MimeType, out string Encoding, out Warning[] Warnings, out string[] StreamIds)
     {
         Extension = Format == "IMAGE" ? "tif" : Format.ToLower();
-        MimeType = Encoding = null; Warnings = null; StreamIds = null;
+        MimeType = "text/plain"; Encoding = null; Warnings = null; StreamIds = null;
         return System.Text.Encoding.UTF8.GetBytes(Format + " " + executions[ExecutionHeaderValue.ExecutionID]);
     }
 }
