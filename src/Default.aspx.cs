@@ -91,8 +91,7 @@ public partial class _Default : System.Web.UI.Page
             }
         }
 
-        string ReportPath = "/Spar/Main";
-        ReportViewer1.ServerReport.ReportPath = ReportPath;
+        ReportViewer1.ServerReport.ReportPath = "/Spar/Main";
 
         ReportParameter[] _valueRemittanceAdvise = {new ReportParameter("XML_UID", UniqueId) };
 
