@@ -112,7 +112,6 @@ public partial class _Default : System.Web.UI.Page
         Warning[] warnings = null;
         string[] streamIDs = null;
         string formatName = "";
-        string reportPath = string.Empty;
 
         // Create a report execution service object
         ReportExecutionService rsExec = new ReportExecutionService();
